@@ -307,10 +307,11 @@ namespace UnityEngine {
 				}
 			}
 			foreach(MonoBehaviour b in behaviours()){
-				if(b.gameObject.activeSelf){
+				if(b.gameObject.activeSelf && b.started){
 					b.send("Update");
 				}
 			}
+			HOTween.step();
 			foreach(coroutine c in coroutines.ToArray()){
 				if(coroutines.Contains(c) && framecount > c.frame && Time.time >= c.until && !advance(c)){
 					coroutines.Remove(c);
@@ -320,7 +321,6 @@ namespace UnityEngine {
 				invokes.Remove(due);
 				due.owner.send(due.method);
 			}
-			HOTween.step();
 			Input.key = null;
 			Input.mouse = false;
 			clicked = null;
