@@ -11,7 +11,7 @@ public static class play {
 
 	public static void Main(){
 		scenes();
-		Engine.load("tes");
+		Engine.load("title");
 		Console.Write(screen());
 		string line;
 		while(!Engine.quit && (line = Console.ReadLine()) != null){
@@ -20,6 +20,7 @@ public static class play {
 	}
 
 	public static void scenes(){
+		Engine.scenes["title"] = title;
 		Engine.scenes["tes"] = tes;
 	}
 
@@ -100,9 +101,12 @@ public static class play {
 		g.AddComponent<TextMesh>().text = words;
 		return g;
 	}
+	static string[] lines(string name){
+		return new[] { name + ": first line", name + ": last line" };
+	}
 	static textbox_s textbox(string name, GameObject cam){
-		textbox_s t = text(name, cam, 0f, name + ": first line").AddComponent<textbox_s>();
-		t.dialogs = new[] { name + ": first line", name + ": last line" };
+		textbox_s t = text(name, cam, 0f, lines(name)[0]).AddComponent<textbox_s>();
+		t.dialogs = lines(name);
 		return t;
 	}
 	static GameObject button(string name, GameObject cam, bool rest){
@@ -110,6 +114,18 @@ public static class play {
 		g.AddComponent<tombol>().rest = rest;
 		g.SetActive(false);
 		return g;
+	}
+
+	static void title(){
+		GameObject cam = camera();
+		new GameObject("managerz").AddComponent<managerz>();
+		GameObject start = text("play", cam, 200f, "play");
+		start.AddComponent<tapp>();
+		start.SetActive(false);
+		textbox_z t = text("title", cam, 0f, lines("title")[0]).AddComponent<textbox_z>();
+		t.dialogs = lines("title");
+		t.delay = 1f;
+		t.btn = start;
 	}
 
 	static void tes(){
