@@ -130,6 +130,7 @@ public class Splayer : MonoBehaviour {
 			HOTween.To(kucing.transform,1f,"position",new Vector3(260f,0f,0f),true);
 			mgr.playsfx("meow");
 			HOTween.To(ikan.transform,1f,"position",new Vector3(400f,0f,0f),true);
+			yield return new WaitForSeconds(1f);
 			ikan.SetActive(false);
 			mydialog[6].SetActive(true);
 			while(!konfirm){

@@ -21,15 +21,15 @@ public class animasi : MonoBehaviour {
 
 	void Awake(){
 		jeda = 1f/fps;
+		// With a sprite name the frames come from Resources, replacing any assigned in the
+		// inspector, before OnEnable shows the first.
+		if(spritename != System.String.Empty){
+			frames = Resources.LoadAll<Sprite>(spritename);
+		}
 	}
 
 	// Use this for initialization
 	void Start () {
-		// With a sprite name the frames come from Resources, replacing any assigned in the
-		// inspector.
-		if(spritename != System.String.Empty){
-			frames = Resources.LoadAll<Sprite>(spritename);
-		}
 		firstframe = 0;
 		lastframe = frames.Length-1;
 		if(listanim.Length > 0){

@@ -18,7 +18,7 @@ public class parts {
 			g = new GameObject("player");
 			g.AddComponent<SpriteRenderer>();
 			animasi a = g.AddComponent<animasi>();
-			a.frames = Enumerable.Range(0, 6).Select(i => new Sprite { name = "f" + i }).ToArray();
+			a.frames = spritename == "" ? Enumerable.Range(0, 6).Select(i => new Sprite { name = "f" + i }).ToArray() : new Sprite[0];
 			a.spritename = spritename;
 			a.fps = 10f;
 			a.listanim = new[] { "0,2", "3,5" };
@@ -57,6 +57,7 @@ public class parts {
 			File.WriteAllText(Path.Combine(folder, file), "");
 		}
 		animasi a = player("walk");
+		Assert.Equal("a", a.GetComponent<SpriteRenderer>().sprite.name);
 		Assert.Equal(new[] { "b" }, shown(a, 1));
 		Assert.Equal(new[] { "a", "b", "c" }, a.frames.Select(f => f.name));
 	}
